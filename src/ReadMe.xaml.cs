@@ -41,13 +41,12 @@ namespace Driver_Updater
                         cmd.StartInfo.UseShellExecute = false;
                         // cmd looks the batch file up in the current directory, then PATH.
                         cmd.StartInfo.Arguments = @"/c Install_without_Camera.bat";
-                        cmd.Start();
-
                         cmd.EnableRaisingEvents = true;
                         var updateWindow = new Updating();
                         // The handler is attached to the same Updating instance that is navigated
                         // to, so Exited moves that page on.
                         cmd.Exited += updateWindow.Process_Exited;
+                        cmd.Start();
 
                         this.NavigationService.Navigate(updateWindow);
                     }
@@ -169,7 +168,10 @@ namespace Driver_Updater
                 {
                     Systembios_version = m["Name"].ToString();
                 }
+                m.Dispose();
             }
+            objReturn.Dispose();
+            searcher.Dispose();
 
             return CompareVersions(Systembios_version, BIOS_CHECK) < 0;
         }
