@@ -12,7 +12,7 @@ namespace Driver_Updater
 
         private void Button_Click(object sender, System.Windows.RoutedEventArgs e)
         {
-            this.NavigationService.Navigate(new System.Uri("Readme.xaml", System.UriKind.Relative));
+            this.NavigationService.Navigate(new System.Uri("ReadMe.xaml", System.UriKind.Relative));
         }
 
         private void Button_Click_1(object sender, System.Windows.RoutedEventArgs e)
