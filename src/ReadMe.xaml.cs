@@ -42,13 +42,13 @@ namespace Driver_Updater
                         // cmd looks the batch file up in the current directory, then PATH.
                         cmd.StartInfo.Arguments = @"/c Install_without_Camera.bat";
                         cmd.EnableRaisingEvents = true;
-                        var updateWindow = new Updating();
+                        var updatingPage = new Updating();
                         // The handler is attached to the same Updating instance that is navigated
                         // to, so Exited moves that page on.
-                        cmd.Exited += updateWindow.Process_Exited;
+                        cmd.Exited += updatingPage.Process_Exited;
                         cmd.Start();
 
-                        this.NavigationService.Navigate(updateWindow);
+                        this.NavigationService.Navigate(updatingPage);
                     }
                     else
                     {
