@@ -31,9 +31,9 @@ namespace Driver_Updater
                 float percent = (ps.BatteryLifePercent * 100);
                 if(percent >= THRESHOLD)
                 {
-                    // checkBIOS is true only for firmware older than BIOS_CHECK, so the install
+                    // IsBIOSOlder is true only for firmware older than BIOS_CHECK, so the install
                     // runs on equal or newer firmware.
-                    if (!checkBIOS())
+                    if (!IsBIOSOlder())
                     {
                         System.Diagnostics.Process cmd = new System.Diagnostics.Process();
                         cmd.StartInfo.FileName = System.Environment.GetEnvironmentVariable("ComSpec");
@@ -154,7 +154,7 @@ namespace Driver_Updater
         /// Takes Name from the last Win32_BIOS object that has one. If none has a Name, the version
         /// stays empty, which compares older and leads to BIOSError.
         /// </summary>
-        private static bool checkBIOS()
+        private static bool IsBIOSOlder()
         {
             string Systembios_version = "";
             //Check BIOS version
